@@ -1,0 +1,55 @@
+using UnityEngine;
+
+namespace Utility
+{
+	public class SingletonDontDestroy<T> : MonoBehaviour where T : Component
+	{
+		private static volatile T m_instance = null;
+		private static object syncRoot = new object();
+
+		public static T Instance
+		{
+			get
+			{
+				if( m_instance == null )
+				{
+					lock( syncRoot )
+					{
+						if( m_instance == null )
+						{	
+							// This lookup is overwritten straight away, so a new hidden object is
+							// always created here.
+							m_instance = FindObjectOfType<T>();
+
+							GameObject instance = new GameObject();
+							// HideAndDontSave keeps the object out of the hierarchy and saved
+							// scenes and stops it being unloaded on scene change. It is not
+							// cleaned up automatically.
+							instance.hideFlags = HideFlags.HideAndDontSave;
+							m_instance = instance.AddComponent<T>();
+						}
+					}
+				}
+				return m_instance;
+			}
+		}
+
+		public virtual void Awake()
+		{
+			// The first Awake claims the slot. Any later copy destroys its whole GameObject at
+			// once, so later Awake code on it must not assume it survives.
+			if( m_instance == null )
+			{
+				lock( syncRoot )
+				{
+					if( m_instance == null )
+					{
+						m_instance = this as T;
+						DontDestroyOnLoad( this );
+					}
+				}
+			}
+			else DestroyImmediate( gameObject );
+		}
+	}
+}
