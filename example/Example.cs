@@ -96,10 +96,10 @@ public static class Example
 	public static void Frame( int frame, string end, int code )
 	{
 		Engine.Frame();
-		if( frame % 5 != 0 ) return;
-		if( end == "" ) com.adp.Adp.loadNext();
-		else if( frame == 5 && end == "timeout" ) com.adp.Adp.onTimeOut();
-		else if( frame == 5 && end == "offline" ) com.adp.Adp.onNetworkUnavailable();
-		else if( frame == 5 && end == "error" ) com.adp.Adp.onError( code );
+		if( end == "" && frame % 5 == 0 ) com.adp.Adp.loadNext();
+		if( frame != 5 ) return;
+		if( end == "timeout" ) com.adp.Adp.onTimeOut();
+		else if( end == "offline" ) com.adp.Adp.onNetworkUnavailable();
+		else if( end == "error" ) com.adp.Adp.onError( code );
 	}
 }

@@ -30,7 +30,7 @@ public class ScreenTests
 		return Object.FindObjectOfType<T>();
 	}
 
-	static int Quits( System.Action act )
+	internal static int Quits( System.Action act )
 	{
 		int quits = 0;
 		System.Action count = () => quits++;

@@ -1,7 +1,6 @@
 // Tests of jobs 3 to 6: the Adp and Advertising facades, the loading events and the ad events, through the ad SDK stand-in.
 using System.Collections.Generic;
 using System.Linq;
-using UnityEngine;
 using Xunit;
 using Info = com.adp.advertising.AdvertisingInfo;
 using Kind = com.adp.advertising.Event.TypeAdvertising;
@@ -59,16 +58,10 @@ public class SdkTests
 	[Fact]
 	public void QuitIsJavasWhileTheSdkIsCreatedElseUnitys()
 	{
-		int quits = 0;
-		System.Action count = () => quits++;
-		Application.quitting += count;
 		Start( false );
-		Adp.Quit();
-		Assert.Equal( 0, quits );
+		Assert.Equal( 0, ScreenTests.Quits( Adp.Quit ) );
 		Assert.False( Adp.isCreate() );
-		Adp.Quit();
-		Application.quitting -= count;
-		Assert.Equal( 1, quits );
+		Assert.Equal( 1, ScreenTests.Quits( Adp.Quit ) );
 	}
 
 	[Fact]
