@@ -147,7 +147,7 @@ namespace com.adp.advertising
 
 		private AdvertisingInfo find( Event.TypeAdvertising kind, string name ) { return networks.Find( n => n.type == kind && n.enabled && n.created && ( name == null || n.name == name ) ); }
 
-		public void showMediationInOut( AndroidJavaProxy e ) { show( e, Event.TypeAdvertising.Interstitial, Event.Type.Opened, Event.Type.Closed ); }
+		public void showMediationInOut( AndroidJavaProxy e ) { showMediationInterstitial( e ); }
 		public void showMediationInterstitial( AndroidJavaProxy e ) { show( e, Event.TypeAdvertising.Interstitial, Event.Type.Opened, Event.Type.Closed ); }
 		// No pacing holds an interstitial back here, so forcing one shows it as usual.
 		public void showMediationInterstitial( AndroidJavaProxy e, bool force ) { showMediationInterstitial( e ); }
