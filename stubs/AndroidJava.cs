@@ -27,11 +27,13 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// A Java object comes back wrapped (null stays null), anything else as it is.
+		/// A Java object comes back wrapped (null stays null), a primitive or string as it is; the bridge
+		/// has no other return type.
 		/// </summary>
 		private static T Result<T>( object value )
 		{
 			if( typeof( T ) == typeof( AndroidJavaObject ) ) return (T)(object)( value == null ? null : new AndroidJavaObject( value, value.GetType() ) );
+			if( !typeof( T ).IsPrimitive && typeof( T ) != typeof( string ) ) throw new Exception( "JNI: unknown return type " + typeof( T ) );
 			return (T)value;
 		}
 

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 
 namespace UnityEngine
 {
@@ -46,7 +47,7 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get; private set; } = true;
-		public void SetActive( bool value ) { activeSelf = value; }
+		public void SetActive( bool value ) { Engine.OnMain( "SetActive" ); activeSelf = value; }
 
 		/// <summary>
 		/// Wakes the component at once, or, while a scene is set up, once all its objects are made.
@@ -104,11 +105,17 @@ namespace UnityEngine
 		internal static readonly List<(MonoBehaviour owner, IEnumerator routine)> routines = new List<(MonoBehaviour, IEnumerator)>();
 		internal static List<Component> asleep;
 		internal static AsyncOperation loading;
+		internal static Thread main;
 		internal static int activeScene;
 		internal static HashSet<KeyCode> down = new HashSet<KeyCode>();
 		private static HashSet<KeyCode> pressed = new HashSet<KeyCode>();
 
 		public static void Press( KeyCode key ) { pressed.Add( key ); }
+
+		/// <summary>
+		/// Throws when a member Unity keeps to its main thread (the one that loads scenes) is called off it.
+		/// </summary>
+		internal static void OnMain( string member ) { if( main != null && Thread.CurrentThread != main ) throw new InvalidOperationException( member + " can only be called from the main thread." ); }
 
 		public static void Frame()
 		{
@@ -149,6 +156,7 @@ namespace UnityEngine
 		/// </summary>
 		internal static void Build( int sceneBuildIndex )
 		{
+			main = Thread.CurrentThread;
 			objects.RemoveAll( o => !o.keep && o.hideFlags == HideFlags.None );
 			asleep = new List<Component>();
 			scenes[sceneBuildIndex]();
@@ -179,6 +187,7 @@ namespace UnityEngine.UI
 {
 	public class Slider : MonoBehaviour
 	{
-		public float value;
+		private float shown;
+		public float value { get { return shown; } set { Engine.OnMain( "Slider.value" ); shown = value; } }
 	}
 }

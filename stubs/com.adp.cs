@@ -1,6 +1,7 @@
 // Stand-in for the Android ad SDK (Java packages com.adp and com.adp.advertising, and the app's activity), driven by its host as Android would.
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using UnityEngine;
 
 namespace android.app
@@ -86,7 +87,15 @@ namespace com.adp
 		public static void onError( int code ) { tell( "onLoadingError", code ); }
 		public static void onDestroy() { created = initializated = completed = false; }
 
-		private static void tell( string method, params object[] args ) { listener?.Invoke( method, args ); }
+		/// <summary>
+		/// Calls the listener on the SDK's own thread, as Java does; what the listener throws is logged.
+		/// </summary>
+		private static void tell( string method, params object[] args )
+		{
+			Thread java = new Thread( () => { try { listener?.Invoke( method, args ); } catch( Exception x ) { Console.WriteLine( x.GetBaseException().Message ); } } );
+			java.Start();
+			java.Join();
+		}
 	}
 }
 

@@ -11,6 +11,7 @@ public class UtilityTests
 	class Thing { public static int made; public Thing() { made++; } }
 	public class Keeper : Utility.SingletonDontDestroy<Keeper> {}
 	public class Hidden : Utility.SingletonDontDestroy<Hidden> {}
+	public class Found : Utility.SingletonDontDestroy<Found> {}
 
 	[Fact]
 	public void SingletonBuildsOneInstanceOnFirstRead()
@@ -38,5 +39,16 @@ public class UtilityTests
 		Hidden made = Hidden.Instance;
 		Assert.Equal( HideFlags.HideAndDontSave, made.gameObject.hideFlags );
 		Assert.Same( made, Hidden.Instance );
+	}
+
+	[Fact]
+	public void SingletonDontDestroyInstanceTakesTheSceneOneBeforeItWakesAndKeepsIt()
+	{
+		Found found = null, read = null;
+		Engine.scenes = new System.Action[]{ () => { found = new GameObject().AddComponent<Found>(); read = Found.Instance; }, () => {} };
+		SceneManager.LoadScene( 0 );
+		Assert.Same( found, read );
+		SceneManager.LoadScene( 1 );
+		Assert.Equal( new[]{ found }, Object.FindObjectsOfType<Found>() );
 	}
 }

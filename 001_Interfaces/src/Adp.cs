@@ -24,6 +24,7 @@ public class AdpListener : AndroidJavaProxy
 public class Adp
 {
 	private static readonly string CLASS = "com.adp.Adp";
+	private static AdpListener mListener;
 
 	/// <summary>
 	/// Each static call builds a fresh AndroidJavaClass handle. None of them catch Java exceptions,
@@ -43,12 +44,12 @@ public class Adp
 	public static void allowComplete(){ AndroidJavaClass jc = new AndroidJavaClass( CLASS ); jc.CallStatic( "allowComplete" ); }
 	public static bool isAllowComplete(){ AndroidJavaClass jc = new AndroidJavaClass( CLASS ); return jc.CallStatic< System.Boolean >( "isAllowComplete" ); }
 
-	public static void setListener( AdpListener listener ){ AndroidJavaClass jc = new AndroidJavaClass( CLASS ); jc.CallStatic( "setListener", listener ); }
+	public static void setListener( AdpListener listener ){ mListener = listener; AndroidJavaClass jc = new AndroidJavaClass( CLASS ); jc.CallStatic( "setListener", listener ); }
 	/// <summary>
-	/// The returned object has to be convertible back to AdpListener. This works only when the
-	/// listener was set from C#.
+	/// Java hands its listener back as a plain Java object, not as AdpListener, so the one set from
+	/// C# is returned while Java holds a listener. This works only when the listener was set from C#.
 	/// </summary>
-	public static AdpListener getListener(){ AndroidJavaClass jc = new AndroidJavaClass( CLASS ); return jc.CallStatic<AdpListener>( "getListener" ); }
+	public static AdpListener getListener(){ AndroidJavaClass jc = new AndroidJavaClass( CLASS ); return jc.CallStatic<AndroidJavaObject>( "getListener" ) == null ? null : mListener; }
 	
 	public static string getName(){ AndroidJavaClass jc = new AndroidJavaClass( CLASS ); return jc.CallStatic< System.String >( "getName" ); }
 	public static string getAccount(){ AndroidJavaClass jc = new AndroidJavaClass( CLASS ); return jc.CallStatic< System.String >( "getAccount" ); }

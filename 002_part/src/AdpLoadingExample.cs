@@ -12,6 +12,9 @@ public class AdpLoadingExample : MonoBehaviour
 	private CustomEvent mEvent;
 	public Slider UiProgress;
 	public GameObject Panel;
+	// The listener runs on Java's thread, so it only notes the news; Update shows it on Unity's.
+	private float mProgress;
+	private bool mCompleteLoadingAd;
 
 	private void Awake ()
 	{
@@ -22,6 +25,21 @@ public class AdpLoadingExample : MonoBehaviour
 
 	private void Update ()
 	{
+		// The bar is optional; every use is null-checked.
+		if (UiProgress != null) {
+			UiProgress.value = mProgress;
+		}
+
+		if (mCompleteLoadingAd) {
+			mCompleteLoadingAd = false;
+			if (UiProgress != null) {
+				UiProgress.gameObject.SetActive (false);
+			}
+
+			if (Panel != null)
+				Panel.gameObject.SetActive (true);
+		}
+
 		// Exit application
 		if (Input.GetKeyDown (KeyCode.Escape)) {
 			Application.Quit ();
@@ -72,10 +90,7 @@ public class AdpLoadingExample : MonoBehaviour
 		public override void onLoadingChange (float progress)
 		{
 			Debug.Log ("ADP Event onLoadingChange(float progress)\n progress = " + progress);
-			// The bar is optional; every use is null-checked.
-			if (mAdpLoadingExample.UiProgress != null) {
-				mAdpLoadingExample.UiProgress.value = progress;
-			}
+			mAdpLoadingExample.mProgress = progress;
 		}
 
 		public override void onLoadingTimeOut ()
@@ -92,12 +107,7 @@ public class AdpLoadingExample : MonoBehaviour
 			+ "\n VersionSdk = " + Adp.getVersionSdk ()
 			+ "\n Account = " + Adp.getAccount ());
 
-			if (mAdpLoadingExample.UiProgress != null) {
-				mAdpLoadingExample.UiProgress.gameObject.SetActive (false);
-			}
-
-			if (mAdpLoadingExample.Panel != null)
-				mAdpLoadingExample.Panel.gameObject.SetActive (true);
+			mAdpLoadingExample.mCompleteLoadingAd = true;
 		}
 
 		public override void onLoadingNetworkUnavailable ()

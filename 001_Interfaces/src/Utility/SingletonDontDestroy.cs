@@ -17,9 +17,10 @@ namespace Utility
 					{
 						if( m_instance == null )
 						{	
-							// This lookup is overwritten straight away, so a new hidden object is
-							// always created here.
+							// A T already in the scene is taken; only with none is a new hidden
+							// object created here.
 							m_instance = FindObjectOfType<T>();
+							if( m_instance != null ) return m_instance;
 
 							GameObject instance = new GameObject();
 							// HideAndDontSave keeps the object out of the hierarchy and saved
@@ -36,13 +37,14 @@ namespace Utility
 
 		public virtual void Awake()
 		{
-			// The first Awake claims the slot. Any later copy destroys its whole GameObject at
-			// once, so later Awake code on it must not assume it survives.
-			if( m_instance == null )
+			// The first Awake, or that of the one Instance took, claims the slot. Any other copy
+			// destroys its whole GameObject at once, so later Awake code on it must not assume it
+			// survives.
+			if( m_instance == null || m_instance == this as T )
 			{
 				lock( syncRoot )
 				{
-					if( m_instance == null )
+					if( m_instance == null || m_instance == this as T )
 					{
 						m_instance = this as T;
 						DontDestroyOnLoad( this );
