@@ -8,28 +8,28 @@ namespace Interfaces
 	/// </summary>
 	public class IAdvertisingInfo
 	{
-		public IAdvertisingInfo( AndroidJavaObject instance ) { mInsatnce = instance; }
+		public IAdvertisingInfo( AndroidJavaObject instance ) { mInstance = instance; }
 		public string getName()
 		{
-			if( mInsatnce != null )return mInsatnce.Call<string>( "getName" );
+			if( mInstance != null )return mInstance.Call<string>( "getName" );
 			return "";
 		}
 		public bool getEnabled()
 		{
-			if( mInsatnce != null )return mInsatnce.Call<bool>( "getEnabled" );
+			if( mInstance != null )return mInstance.Call<bool>( "getEnabled" );
 			return false;
 		}
 		public bool isCreate()
 		{
-			if( mInsatnce != null )return mInsatnce.Call<bool>( "isCreate" );
+			if( mInstance != null )return mInstance.Call<bool>( "isCreate" );
 			return false;
 		}
 		public string status()
 		{
-			if( mInsatnce != null )return mInsatnce.Call<string>( "status" );
+			if( mInstance != null )return mInstance.Call<string>( "status" );
 			return "";
 		}
 
-		private AndroidJavaObject mInsatnce = null;
+		private AndroidJavaObject mInstance = null;
 	}
 }
