@@ -44,7 +44,7 @@ public class AdpLoadingSplashscreem : MonoBehaviour
 
 	private bool mCompleteLoadingAd;
 	private bool mCompleteLoadingScene;
-	private bool mSceneActivatio;
+	private bool mSceneActivation;
 
 	public bool CompleteLoadingScene {
 		get {
@@ -137,9 +137,9 @@ public class AdpLoadingSplashscreem : MonoBehaviour
 
 		uiProgress.value = mProgress;
 
-		if (mCompleteLoadingScene == true && mCompleteLoadingAd == true && !mSceneActivatio && mProgress >= 1) {
+		if (mCompleteLoadingScene == true && mCompleteLoadingAd == true && !mSceneActivation && mProgress >= 1) {
 			Debug.Log ("SceneActivation : " + mCurrentIndexScene);
-			mAsync.allowSceneActivation = mSceneActivatio = true;
+			mAsync.allowSceneActivation = mSceneActivation = true;
 		}
 
 		// Exit application
@@ -152,9 +152,9 @@ public class AdpLoadingSplashscreem : MonoBehaviour
 	{
 		private AdpLoadingSplashscreem mLoading;
 
-		public Listener (AdpLoadingSplashscreem adpLoadingExample)
+		public Listener (AdpLoadingSplashscreem adpLoadingSplashscreem)
 		{
-			mLoading = adpLoadingExample;
+			mLoading = adpLoadingSplashscreem;
 		}
 
 		/// <summary>
