@@ -1,4 +1,4 @@
-// Tests of jobs 1 and 2: the splash screen and the sample screen, set up and driven as the example does.
+// Tests of the splash screen and the sample screen, set up and driven as the example does.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

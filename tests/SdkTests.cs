@@ -1,4 +1,4 @@
-// Tests of jobs 3 to 6: the Adp and Advertising facades, the loading events and the ad events, through the ad SDK stand-in.
+// Tests of the Adp and Advertising facades, the loading events and the ad events, through the ad SDK stand-in.
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;

@@ -1,4 +1,4 @@
-// Tests of jobs 7 and 8: the two singletons, through the engine stand-in.
+// Tests of the two singletons, through the engine stand-in.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
